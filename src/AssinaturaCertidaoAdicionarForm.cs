@@ -1,0 +1,94 @@
+using AssinadorDigital.Domain;
+using AssinadorDigital.IO;
+using AssinadorDigital.Properties;
+using AssinadorDigital.Util;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace AssinadorDigital
+{
+    /// <summary>
+    /// Form that signs the selected certificate's XML and saves the result as a separate .dsig file
+    /// next to the original.
+    /// </summary>
+    internal class AssinaturaCertidaoAdicionarForm : AssinaturaForm
+    {
+        private ComboBox cboXmlTipoFato;
+        private CheckBox chkXsdTipoFato;
+        Arquivo arquivo;
+        ArquivoPropriedade arquivoPropriedade;
+        
+        public AssinaturaCertidaoAdicionarForm()
+        {
+        }
+        
+        protected override void btnAssinarOuDesassinar_Click(object sender, EventArgs e)
+        {
+            // Created outside the try so that its Erro text can be appended to the XmlException
+            // message.
+            ValidacaoXML val = new ValidacaoXML();
+
+            try
+            {
+                AssinaturaXML assinaturaDigital = new AssinaturaXML();
+                byte[] byteAssinado = assinaturaDigital.SignFile(sbArquivoSelecionado.ToString());
+
+                // The freshly signed bytes are verified before the save dialog opens, so a file is
+                // written only when its signature verifies.
+                if(assinaturaDigital.VerifySign(byteAssinado)) 
+                {
+                    sfdArquivo.Title = "Salvar Certidão Assinada";
+                    sfdArquivo.Filter = "Arquivo DSIG |.dsig";
+                    sfdArquivo.DefaultExt = ".dsig";
+                    sfdArquivo.InitialDirectory = Path.GetDirectoryName(sbArquivoSelecionado.ToString());
+                    // The original extension is kept and ".dsig" appended, e.g. "certidao.xml"
+                    // becomes "certidao.xml.dsig"; the remove form strips these five characters
+                    // again.
+                    sfdArquivo.FileName = Path.GetFileName(sbArquivoSelecionado.ToString()) + ".dsig";
+                    sfdArquivo.RestoreDirectory = true;
+
+                    if (sfdArquivo.ShowDialog() == DialogResult.OK)
+                    {
+                        arquivo = new Arquivo();
+                        arquivoPropriedade = new ArquivoPropriedade(Path.GetFileName(sfdArquivo.FileName), Path.GetDirectoryName(sfdArquivo.FileName));
+                
+                        // What gets written is the signed document held by the signer, not
+                        // byteAssinado.
+                        assinaturaDigital.DocumentoAssinado.Save(arquivoPropriedade.getCaminhoArquivo());
+
+                        MessageBox.Show("Certidão assinada e salva com sucesso!", "Assinatura da Certidão", 
+                                        MessageBoxButtons.OK, MessageBoxIcon.Information);
+
+                        // Opens Explorer with the saved file selected.
+                        Process.Start("explorer.exe", "/select," + sfdArquivo.FileName);
+                    }
+                    else
+                        MessageBox.Show("Atenção: você cancelou a assinatura da certidão.", "Assinatura da Certidão Cancelada", 
+                                        MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+                else
+                    MessageBox.Show("Atenção: ocorreu erro durante a assinatura da certidão.", "Assinatura da Certidão Cancelada", 
+                                    MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            catch (XmlException ex)
+            {
+                MessageBox.Show(ex.Message + "\n" + val.Erro);
+            }
+            catch (ArgumentException)
+            {
+                // Any ArgumentException raised while signing is reported as no file having been
+                // selected.
+                MessageBox.Show("Selecione o arquivo a ser assinado!", "Assinatura da Certidão", 
+                                MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(string.Format("Assinatura digital cancelada.\n{0}", ex.Message), 
+                                "Assinatura da Certidão Cancelada", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace AssinadorDigital.Exceptions
+{
+    class ArquivoException : BaseException
+    {
+        private const long serialVersionUID = 1L;
+        public ArquivoException(string mensagem) : base(mensagem)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace AssinadorDigital.Exceptions
+{
+    class AssinaturaException : BaseException
+    {
+        private const long serialVersionUID = 1L;
+        public AssinaturaException(string mensagem) : base(mensagem)
+        {
+        }
+    }
+}
