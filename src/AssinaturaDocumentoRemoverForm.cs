@@ -39,8 +39,8 @@ namespace AssinadorDigital
         {
             try
             {
-                // The file is read as text and re-encoded as UTF-8 bytes for the signature check.
-                byte[] conteudo = System.Text.Encoding.UTF8.GetBytes(Utilidade.readFileAsUtf8(sbArquivoSelecionado.ToString()));
+                // The file's bytes are checked as they are: the CMS data is binary.
+                byte[] conteudo = File.ReadAllBytes(sbArquivoSelecionado.ToString());
                 
                 //--------- ASSINATURAS CMS
                 AssinaturaCMS assinatura = new AssinaturaCMS();

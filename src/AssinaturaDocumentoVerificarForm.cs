@@ -36,7 +36,7 @@ namespace AssinadorDigital
         {
             try
             {
-                byte[] conteudo = System.Text.Encoding.UTF8.GetBytes(Utilidade.readFileAsUtf8(sbArquivoSelecionado.ToString()));
+                byte[] conteudo = File.ReadAllBytes(sbArquivoSelecionado.ToString());
                 FileInfo fileInfo = new FileInfo(sbArquivoSelecionado.ToString());
 
                 //--------- ASSINATURAS CMS

@@ -6,7 +6,6 @@ using System.IO;
 using System.Text.RegularExpressions;
 using AssinadorDigital.Util;
 using AssinadorDigital.Util.Constantes;
-using AssinadorDigital.Util.Extensoes;
 
 namespace AssinadorDigital
 {

@@ -36,14 +36,20 @@ namespace AssinadorDigital
             this.tsmAssinatura = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiAssinaturaVerificar = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiAssinaturaCertidaoVerificar = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiAssinaturaDocumentoVerificar = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.tsmiAssinaturaAdicionar = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiAssinaturaCertidaoAssinar = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiAssinaturaDocumentoAssinar = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.tsmiAssinaturaRemover = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiAssinaturaCertidaoRemover = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiAssinaturaDocumentoRemover = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmManuais = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiManuaisCRC = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiManuaisUINascimento = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiManuaisUIObito = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiManuaisUINatimorto = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmAjuda = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiAjudaAjuda = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiAjudaReportarBug = new System.Windows.Forms.ToolStripMenuItem();
@@ -108,7 +114,8 @@ namespace AssinadorDigital
             // tsmiAssinaturaVerificar
             // 
             this.tsmiAssinaturaVerificar.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.tsmiAssinaturaCertidaoVerificar});
+            this.tsmiAssinaturaCertidaoVerificar,
+            this.tsmiAssinaturaDocumentoVerificar});
             this.tsmiAssinaturaVerificar.Image = global::AssinadorDigital.Properties.Resources.verificarAssinatura;
             this.tsmiAssinaturaVerificar.Name = "tsmiAssinaturaVerificar";
             resources.ApplyResources(this.tsmiAssinaturaVerificar, "tsmiAssinaturaVerificar");
@@ -119,6 +126,12 @@ namespace AssinadorDigital
             resources.ApplyResources(this.tsmiAssinaturaCertidaoVerificar, "tsmiAssinaturaCertidaoVerificar");
             this.tsmiAssinaturaCertidaoVerificar.Click += new System.EventHandler(this.tsmiAssinaturaCertidaoVerificar_Click);
             // 
+            // tsmiAssinaturaDocumentoVerificar
+            // 
+            this.tsmiAssinaturaDocumentoVerificar.Name = "tsmiAssinaturaDocumentoVerificar";
+            resources.ApplyResources(this.tsmiAssinaturaDocumentoVerificar, "tsmiAssinaturaDocumentoVerificar");
+            this.tsmiAssinaturaDocumentoVerificar.Click += new System.EventHandler(this.tsmiAssinaturaDocumentoVerificar_Click);
+            // 
             // toolStripSeparator2
             // 
             this.toolStripSeparator2.Name = "toolStripSeparator2";
@@ -127,7 +140,8 @@ namespace AssinadorDigital
             // tsmiAssinaturaAdicionar
             // 
             this.tsmiAssinaturaAdicionar.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.tsmiAssinaturaCertidaoAssinar});
+            this.tsmiAssinaturaCertidaoAssinar,
+            this.tsmiAssinaturaDocumentoAssinar});
             this.tsmiAssinaturaAdicionar.Image = global::AssinadorDigital.Properties.Resources.adicionarAssinatura;
             this.tsmiAssinaturaAdicionar.Name = "tsmiAssinaturaAdicionar";
             resources.ApplyResources(this.tsmiAssinaturaAdicionar, "tsmiAssinaturaAdicionar");
@@ -138,6 +152,12 @@ namespace AssinadorDigital
             resources.ApplyResources(this.tsmiAssinaturaCertidaoAssinar, "tsmiAssinaturaCertidaoAssinar");
             this.tsmiAssinaturaCertidaoAssinar.Click += new System.EventHandler(this.tsmiAssinaturaCertidaoAssinar_Click);
             // 
+            // tsmiAssinaturaDocumentoAssinar
+            // 
+            this.tsmiAssinaturaDocumentoAssinar.Name = "tsmiAssinaturaDocumentoAssinar";
+            resources.ApplyResources(this.tsmiAssinaturaDocumentoAssinar, "tsmiAssinaturaDocumentoAssinar");
+            this.tsmiAssinaturaDocumentoAssinar.Click += new System.EventHandler(this.tsmiAssinaturaDocumentoAssinar_Click);
+            // 
             // toolStripSeparator1
             // 
             this.toolStripSeparator1.Name = "toolStripSeparator1";
@@ -146,7 +166,8 @@ namespace AssinadorDigital
             // tsmiAssinaturaRemover
             // 
             this.tsmiAssinaturaRemover.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.tsmiAssinaturaCertidaoRemover});
+            this.tsmiAssinaturaCertidaoRemover,
+            this.tsmiAssinaturaDocumentoRemover});
             this.tsmiAssinaturaRemover.Image = global::AssinadorDigital.Properties.Resources.removerAssinatura;
             this.tsmiAssinaturaRemover.Name = "tsmiAssinaturaRemover";
             resources.ApplyResources(this.tsmiAssinaturaRemover, "tsmiAssinaturaRemover");
@@ -157,19 +178,49 @@ namespace AssinadorDigital
             resources.ApplyResources(this.tsmiAssinaturaCertidaoRemover, "tsmiAssinaturaCertidaoRemover");
             this.tsmiAssinaturaCertidaoRemover.Click += new System.EventHandler(this.tsmiAssinaturaCertidaoRemover_Click);
             // 
+            // tsmiAssinaturaDocumentoRemover
+            // 
+            this.tsmiAssinaturaDocumentoRemover.Name = "tsmiAssinaturaDocumentoRemover";
+            resources.ApplyResources(this.tsmiAssinaturaDocumentoRemover, "tsmiAssinaturaDocumentoRemover");
+            this.tsmiAssinaturaDocumentoRemover.Click += new System.EventHandler(this.tsmiAssinaturaDocumentoRemover_Click);
+            // 
             // tsmManuais
             // 
             this.tsmManuais.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.tsmiManuaisUINascimento});
+            this.tsmiManuaisCRC,
+            this.tsmiManuaisUINascimento,
+            this.tsmiManuaisUIObito,
+            this.tsmiManuaisUINatimorto});
             this.tsmManuais.Name = "tsmManuais";
             resources.ApplyResources(this.tsmManuais, "tsmManuais");
+            // 
+            // tsmiManuaisCRC
+            // 
+            this.tsmiManuaisCRC.Image = global::AssinadorDigital.Properties.Resources.manual;
+            this.tsmiManuaisCRC.Name = "tsmiManuaisCRC";
+            resources.ApplyResources(this.tsmiManuaisCRC, "tsmiManuaisCRC");
+            this.tsmiManuaisCRC.Click += new System.EventHandler(this.tsmiManuaisCRC_Click);
             // 
             // tsmiManuaisUINascimento
             // 
             this.tsmiManuaisUINascimento.Image = global::AssinadorDigital.Properties.Resources.manual;
             this.tsmiManuaisUINascimento.Name = "tsmiManuaisUINascimento";
             resources.ApplyResources(this.tsmiManuaisUINascimento, "tsmiManuaisUINascimento");
-            this.tsmiManuaisUINascimento.Click += new System.EventHandler(this.tsmiManuaisCRC_Click);
+            this.tsmiManuaisUINascimento.Click += new System.EventHandler(this.tsmiManuaisUINascimento_Click);
+            // 
+            // tsmiManuaisUIObito
+            // 
+            this.tsmiManuaisUIObito.Image = global::AssinadorDigital.Properties.Resources.manual;
+            this.tsmiManuaisUIObito.Name = "tsmiManuaisUIObito";
+            resources.ApplyResources(this.tsmiManuaisUIObito, "tsmiManuaisUIObito");
+            this.tsmiManuaisUIObito.Click += new System.EventHandler(this.tsmiManuaisUIObito_Click);
+            // 
+            // tsmiManuaisUINatimorto
+            // 
+            this.tsmiManuaisUINatimorto.Image = global::AssinadorDigital.Properties.Resources.manual;
+            this.tsmiManuaisUINatimorto.Name = "tsmiManuaisUINatimorto";
+            resources.ApplyResources(this.tsmiManuaisUINatimorto, "tsmiManuaisUINatimorto");
+            this.tsmiManuaisUINatimorto.Click += new System.EventHandler(this.tsmiManuaisUINatimorto_Click);
             // 
             // tsmAjuda
             // 
@@ -312,6 +363,12 @@ namespace AssinadorDigital
         private System.Windows.Forms.ToolStripMenuItem tsmiAssinaturaCertidaoVerificar;
         private System.Windows.Forms.ToolStripMenuItem tsmManuais;
         private System.Windows.Forms.ToolStripMenuItem tsmiManuaisUINascimento;
+        private System.Windows.Forms.ToolStripMenuItem tsmiManuaisCRC;
+        private System.Windows.Forms.ToolStripMenuItem tsmiManuaisUIObito;
+        private System.Windows.Forms.ToolStripMenuItem tsmiManuaisUINatimorto;
+        private System.Windows.Forms.ToolStripMenuItem tsmiAssinaturaDocumentoVerificar;
+        private System.Windows.Forms.ToolStripMenuItem tsmiAssinaturaDocumentoAssinar;
+        private System.Windows.Forms.ToolStripMenuItem tsmiAssinaturaDocumentoRemover;
         private System.Windows.Forms.StatusStrip staPrincipal;
         private System.Windows.Forms.ToolStripStatusLabel tsslVersao;
         private System.Windows.Forms.ToolStripStatusLabel tsslVersaoValor;

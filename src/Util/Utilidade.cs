@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
+using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Net;
@@ -172,7 +173,7 @@ namespace AssinadorDigital.Util
                 email.Body = mensagem;
                 email.SubjectEncoding = Encoding.GetEncoding("ISO-8859-1");
                 email.BodyEncoding = Encoding.GetEncoding("ISO-8859-1");
-                var smtp = new SmtpClient { Host = "smtp.gmail.com", EnableSsl = true, Port = 587 };
+                var smtp = new SmtpClient { Host = ConfigurationManager.AppSettings["SmtpHost"], EnableSsl = true, Port = int.Parse(ConfigurationManager.AppSettings["SmtpPorta"]) };
                 smtp.Credentials = new NetworkCredential("atendimento@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
                 smtp.Send(email);
             }
