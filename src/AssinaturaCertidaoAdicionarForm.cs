@@ -23,6 +23,20 @@ namespace AssinadorDigital
         
         public AssinaturaCertidaoAdicionarForm()
         {
+            chkXsdTipoFato = new CheckBox();
+            chkXsdTipoFato.Location = new System.Drawing.Point(6, 51);
+            chkXsdTipoFato.Size = new System.Drawing.Size(200, 22);
+            chkXsdTipoFato.Text = "Validar no XSD do tipo de fato:";
+
+            cboXmlTipoFato = new ComboBox();
+            cboXmlTipoFato.DropDownStyle = ComboBoxStyle.DropDownList;
+            cboXmlTipoFato.Items.AddRange(new object[] { "Nascimento", "Óbito", "Natimorto" });
+            cboXmlTipoFato.SelectedIndex = 0;
+            cboXmlTipoFato.Location = new System.Drawing.Point(210, 51);
+            cboXmlTipoFato.Size = new System.Drawing.Size(223, 21);
+
+            grpArquivoSelecionado.Controls.Add(chkXsdTipoFato);
+            grpArquivoSelecionado.Controls.Add(cboXmlTipoFato);
         }
         
         protected override void btnAssinarOuDesassinar_Click(object sender, EventArgs e)
@@ -33,6 +47,10 @@ namespace AssinadorDigital
 
             try
             {
+                // Checked, the file must fit the schema of the chosen fact type before it is signed.
+                if (chkXsdTipoFato.Checked)
+                    val.ValidarXml(sbArquivoSelecionado.ToString(), new[] { Resources.xsdNascimento, Resources.xsdObito, Resources.xsdNatimorto }[cboXmlTipoFato.SelectedIndex]);
+
                 AssinaturaXML assinaturaDigital = new AssinaturaXML();
                 byte[] byteAssinado = assinaturaDigital.SignFile(sbArquivoSelecionado.ToString());
 
