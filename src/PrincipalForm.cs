@@ -33,6 +33,9 @@ namespace AssinadorDigital
         public PrincipalForm()
         {
             InitializeComponent();
+            // The update thread shows btnAtualizarVersao through this form's handle: it is made
+            // here, on the UI thread, before that thread starts.
+            CreateHandle();
             tsslVersaoValor.Text = Application.ProductVersion;
 
             updater = new AssinadorDigitalUpdater(this);

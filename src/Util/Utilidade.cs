@@ -196,9 +196,14 @@ namespace AssinadorDigital.Util
 
         public static void SetControlValue(bool value, Control controle)
         {
-            // Invoke blocks until the UI thread has set Visible.
-            if (controle.InvokeRequired)
-                controle.Invoke(new controlValueDelegate(SetControlValue), new object[] { value, controle });
+            // Invoke blocks until the UI thread has set Visible. A control with no handle yet, such
+            // as a hidden one, is asked through the nearest parent that has one: Mono, unlike
+            // Windows, answers InvokeRequired false for it.
+            Control dono = controle;
+            while (!dono.IsHandleCreated && dono.Parent != null)
+                dono = dono.Parent;
+            if (dono.InvokeRequired)
+                dono.Invoke(new controlValueDelegate(SetControlValue), new object[] { value, controle });
             else
                 controle.Visible = value;
         }
