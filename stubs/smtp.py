@@ -1,12 +1,14 @@
 #!/usr/bin/python3
 """Stand-in for the mail server that bug reports go through (Debian's python3-aiosmtpd).
 
-STARTTLS with the given certificate, AUTH accepting only the one login given, and each message
-received kept as a .eml file in the given folder.
-Usage: smtp.py <port> <cert.pem> <key.pem> <mail folder> <login> <password>
+STARTTLS with a certificate for localhost that it makes in the given folder and has Mono trust,
+AUTH accepting only the one login given, and each message received kept as a .eml file in the
+folder's mail/.   Usage: smtp.py <port> <folder> <login> <password>
 """
 import os
+import shutil
 import ssl
+import subprocess
 import sys
 import time
 import uuid
@@ -14,8 +16,19 @@ import uuid
 from aiosmtpd.controller import Controller
 from aiosmtpd.smtp import AuthResult, LoginPassword
 
-port, cert, key, folder, login, password = sys.argv[1:7]
+port, state, login, password = sys.argv[1:5]
+cert, key, folder = (os.path.join(state, name) for name in ('smtp.pem', 'smtp.key', 'mail'))
 os.makedirs(folder, exist_ok=True)
+if not os.path.exists(cert):
+    subprocess.run(['openssl', 'req', '-x509', '-newkey', 'rsa:2048', '-nodes', '-days', '3650',
+                    '-subj', '/CN=localhost', '-addext', 'subjectAltName=DNS:localhost',
+                    '-keyout', key, '-out', cert], check=True, stderr=subprocess.DEVNULL)
+# Mono's TLS trusts the roots in this folder, each named by its OpenSSL subject hash.
+trust = os.path.expanduser('~/.config/.mono/new-certs/Trust')
+os.makedirs(trust, exist_ok=True)
+name = subprocess.run(['openssl', 'x509', '-hash', '-noout', '-in', cert], check=True,
+                      capture_output=True, text=True).stdout.strip()
+shutil.copy(cert, os.path.join(trust, name + '.0'))
 
 
 class Pasta:

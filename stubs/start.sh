@@ -12,19 +12,10 @@ mkdir -p "$run"
 [ -f "$exe" ] || xbuild /nologo /verbosity:quiet "$root/src/AssinadorDigital.csproj"
 "$root/stubs/certificado.sh"
 
-# The mail stand-in's certificate for localhost, trusted by Mono's TLS.
-if [ ! -f "$run/smtp.pem" ]; then
-    openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=localhost -addext subjectAltName=DNS:localhost \
-        -keyout "$run/smtp.key" -out "$run/smtp.pem" 2>/dev/null
-fi
-trust="$HOME/.config/.mono/new-certs/Trust"
-mkdir -p "$trust"
-cp "$run/smtp.pem" "$trust/$(openssl x509 -hash -noout -in "$run/smtp.pem").0"
-
-python3 "$root/stubs/webproxy.py" "$root/stubs/web" "$web_port" 2>>"$run/webproxy.log" &
+/usr/bin/python3 "$root/stubs/webproxy.py" "$root/stubs/web" "$web_port" 2>>"$run/webproxy.log" &
 web_pid=$!
-/usr/bin/python3 "$root/stubs/smtp.py" "$smtp_port" "$run/smtp.pem" "$run/smtp.key" "$run/mail" \
-    atendimento@mail.example SMTP_PASSWORD_PLACEHOLDER 2>>"$run/smtp.log" &
+/usr/bin/python3 "$root/stubs/smtp.py" "$smtp_port" "$run" atendimento@mail.example SMTP_PASSWORD_PLACEHOLDER \
+    2>>"$run/smtp.log" &
 smtp_pid=$!
 trap 'kill $web_pid $smtp_pid 2>/dev/null' EXIT
 sleep 1

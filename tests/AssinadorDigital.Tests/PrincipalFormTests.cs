@@ -1,0 +1,100 @@
+using NUnit.Framework;
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace AssinadorDigital.Tests
+{
+    /// <summary>
+    /// The main window with the blog and the update server behind the web stand-in.
+    /// </summary>
+    [TestFixture]
+    public class PrincipalFormTests
+    {
+        private PrincipalForm form;
+        private string xmlOriginal;
+
+        [SetUp]
+        public void Guardar()
+        {
+            xmlOriginal = File.ReadAllText(Stubs.XmlAtualizacao);
+        }
+
+        [TearDown]
+        public void Fechar()
+        {
+            if (form != null)
+            {
+                Janelas.Chamar(form, "RequisitarPararThreads");
+                form.Dispose();
+            }
+            File.WriteAllText(Stubs.XmlAtualizacao, xmlOriginal);
+        }
+
+        private void Abrir(string versao)
+        {
+            File.WriteAllText(Stubs.XmlAtualizacao, xmlOriginal.Replace("<version>1.0.0.0</version>", "<version>" + versao + "</version>"));
+            form = new PrincipalForm();
+            form.Show();
+        }
+
+        private bool BotaoVisivelEm(int segundos)
+        {
+            var botao = (Button)Janelas.Campo(form, "btnAtualizarVersao");
+            for (var relogio = Stopwatch.StartNew(); relogio.Elapsed.TotalSeconds < segundos && !botao.Visible; )
+                Application.DoEvents();
+            return botao.Visible;
+        }
+
+        private Janelas Atualizar(DialogResult resposta)
+        {
+            return Janelas.Durante(() => Janelas.Chamar(form, "tsmiAjudaAtualizarAssinador_Click", null, null), janela => resposta);
+        }
+
+        [Test]
+        public void ListaAsNoticiasDoBlog()
+        {
+            Abrir("1.0.0.0");
+
+            var noticias = (ListBox)Janelas.Campo(form, "listBox1");
+            CollectionAssert.AreEqual(new[] {
+                "Nova versão do assinador digital - Postado em: 30/11/2026",
+                "Como assinar uma certidão em XML DSIG - Postado em: 15/10/2026",
+                "Manual da U.I. Nascimento atualizado - Postado em: 01/09/2026" }, noticias.Items.Cast<string>());
+        }
+
+        [Test]
+        public void SemVersaoNovaOBotaoNaoAparece()
+        {
+            Abrir("1.0.0.0");
+
+            Assert.IsFalse(BotaoVisivelEm(3));
+            CollectionAssert.AreEqual(new[] { "Veltavia - Webveltavia Assinador Digital: Você já possui a versão mais recente do assinador." }, Atualizar(DialogResult.OK).Mensagens);
+        }
+
+        [Test]
+        public void ComVersaoNovaOBotaoAparece()
+        {
+            Abrir("9.9.9.9");
+
+            Assert.IsTrue(BotaoVisivelEm(5));
+        }
+
+        [Test]
+        public void AtualizacaoRecusadaNaoBaixaNada()
+        {
+            Abrir("9.9.9.9");
+            string programa = Assembly.GetAssembly(typeof(PrincipalForm)).Location;
+            DateTime modificado = File.GetLastWriteTimeUtc(programa);
+
+            Janelas janelas = Atualizar(DialogResult.No);
+
+            StringAssert.StartsWith("Veltavia - Webveltavia Assinador Digital: A versão 9.9.9.9 está disponível.", janelas.Mensagens.Single());
+            Assert.IsFalse(File.Exists(programa + ".new"));
+            Assert.AreEqual(modificado, File.GetLastWriteTimeUtc(programa));
+        }
+    }
+}
