@@ -41,12 +41,13 @@ namespace AssinadorDigital.Tests
             form.Show();
         }
 
+        /// <summary>True when the update button shows within the time, made by the UI thread.</summary>
         private bool BotaoVisivelEm(int segundos)
         {
             var botao = (Button)Janelas.Campo(form, "btnAtualizarVersao");
             for (var relogio = Stopwatch.StartNew(); relogio.Elapsed.TotalSeconds < segundos && !botao.Visible; )
                 Application.DoEvents();
-            return botao.Visible;
+            return botao.Visible && !botao.InvokeRequired;
         }
 
         private Janelas Atualizar(DialogResult resposta)
