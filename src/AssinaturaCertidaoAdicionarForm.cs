@@ -59,7 +59,7 @@ namespace AssinadorDigital
                 if(assinaturaDigital.VerifySign(byteAssinado)) 
                 {
                     sfdArquivo.Title = "Salvar Certidão Assinada";
-                    sfdArquivo.Filter = "Arquivo DSIG |.dsig";
+                    sfdArquivo.Filter = "Arquivo DSIG |*.dsig";
                     sfdArquivo.DefaultExt = ".dsig";
                     sfdArquivo.InitialDirectory = Path.GetDirectoryName(sbArquivoSelecionado.ToString());
                     // The original extension is kept and ".dsig" appended, e.g. "certidao.xml"
