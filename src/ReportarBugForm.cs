@@ -1,7 +1,6 @@
 using AssinadorDigital.Domain;
 using AssinadorDigital.Util;
 using System;
-using System.ComponentModel.DataAnnotations;
 using System.Drawing;
 using System.Linq;
 using System.Net.Mail;
