@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace AssinadorDigital.Tests
@@ -28,7 +29,16 @@ namespace AssinadorDigital.Tests
         {
             if (form != null)
             {
-                Janelas.Chamar(form, "RequisitarPararThreads");
+                // What RequisitarPararThreads does, less its Thread.Abort, which now and then makes
+                // Mono 6.8 abort the whole process (mono-error.c assertion): the threads see the
+                // flag they poll and end on their own.
+                typeof(PrincipalForm).GetProperty("PararTodasThreads", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, true);
+                foreach (string nome in new[] { "threadRelogio", "threadAtualizacao" })
+                {
+                    var thread = (Thread)Janelas.Campo(form, nome);
+                    while (thread != null && !thread.Join(100))
+                        Application.DoEvents();
+                }
                 form.Dispose();
             }
             File.WriteAllText(Stubs.XmlAtualizacao, xmlOriginal);
