@@ -115,7 +115,8 @@ namespace AssinadorDigital
         {
             while (PararTodasThreads != true)
             {
-                tsslDataHora.Text = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
+                // Set by the UI thread: set from this one, Mono's painting now and then throws.
+                BeginInvoke(new Action(() => tsslDataHora.Text = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss")));
                 Thread.Sleep(1 * 1000);
             }
         }
