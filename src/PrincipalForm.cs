@@ -129,6 +129,7 @@ namespace AssinadorDigital
                 e.Cancel = true;
             else
             {
+                notifyIcon.Dispose();
                 RequisitarPararThreads();
             }
         }
@@ -201,8 +202,10 @@ namespace AssinadorDigital
         private void tsmiArquivoMinimizarNaBandeja_Click(object sender, EventArgs e)
         {
             miMaximizar.Enabled = true;
-            Visible = false;
+            // Before hiding: under Mono, changing ShowInTaskbar on a hidden form recreates its
+            // window and shows it again.
             ShowInTaskbar = false;
+            Visible = false;
         }
 
         private void tsmiArquivoMaximizarDaBandeja_Click(object sender, EventArgs e)

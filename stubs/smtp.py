@@ -1,7 +1,8 @@
 #!/usr/bin/python3
 """Stand-in for the mail server that bug reports go through (Debian's python3-aiosmtpd).
 
-STARTTLS with a certificate for localhost that it makes in the given folder and has Mono trust,
+STARTTLS with a certificate for localhost that it makes in the given folder and has Mono trust
+(its subject names the port, so that stand-ins on other ports keep their own trusted file),
 AUTH accepting only the one login given, and each message received kept as a .eml file in the
 folder's mail/.   Usage: smtp.py <port> <folder> <login> <password>
 """
@@ -21,7 +22,7 @@ cert, key, folder = (os.path.join(state, name) for name in ('smtp.pem', 'smtp.ke
 os.makedirs(folder, exist_ok=True)
 if not os.path.exists(cert):
     subprocess.run(['openssl', 'req', '-x509', '-newkey', 'rsa:2048', '-nodes', '-days', '3650',
-                    '-subj', '/CN=localhost', '-addext', 'subjectAltName=DNS:localhost',
+                    '-subj', '/CN=localhost/OU=smtp.py ' + port, '-addext', 'subjectAltName=DNS:localhost',
                     '-keyout', key, '-out', cert], check=True, stderr=subprocess.DEVNULL)
 # Mono's TLS trusts the roots in this folder, each named by its OpenSSL subject hash.
 trust = os.path.expanduser('~/.config/.mono/new-certs/Trust')

@@ -64,6 +64,17 @@ namespace AssinadorDigital.Tests
         }
 
         [Test]
+        public void CertidaoAssinadaEmLoteVerifica()
+        {
+            var assinatura = new AssinaturaXML();
+            string caminho = Arquivo("certidao.xml", Encoding.UTF8.GetBytes(Certidao));
+            byte[] assinado = null;
+            Janelas.Durante(() => assinado = assinatura.SignFile2(caminho));
+
+            Assert.IsTrue(assinatura.VerifySign(assinado));
+        }
+
+        [Test]
         public void CancelarOSeletorCancelaAAssinaturaDaCertidao()
         {
             string caminho = Arquivo("certidao.xml", Encoding.UTF8.GetBytes(Certidao));

@@ -65,6 +65,54 @@ namespace AssinadorDigital.Tests
             return Janelas.Durante(() => Janelas.Chamar(form, "tsmiAjudaAtualizarAssinador_Click", null, null), janela => resposta);
         }
 
+        /// <summary>Whether the form's window is shown on the display, whatever Visible reads.</summary>
+        private bool JanelaExibida()
+        {
+            MethodInfo exibida = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsVisible", BindingFlags.NonPublic | BindingFlags.Static);
+            Application.DoEvents();
+            return (bool)exibida.Invoke(null, new object[] { form.Handle });
+        }
+
+        [Test]
+        public void MinimizarNaBandejaEscondeEExibirSistemaMostra()
+        {
+            Abrir("1.0.0.0");
+            var exibirSistema = (ToolStripItem)Janelas.Campo(form, "miMaximizar");
+
+            Janelas.Chamar(form, "tsmiArquivoMinimizarNaBandeja_Click", null, EventArgs.Empty);
+            Assert.IsFalse(form.Visible);
+            Assert.IsFalse(JanelaExibida());
+            Assert.IsTrue(exibirSistema.Enabled);
+
+            exibirSistema.PerformClick();
+            Assert.IsTrue(form.Visible);
+            Assert.IsTrue(JanelaExibida());
+            Assert.IsFalse(exibirSistema.Enabled);
+        }
+
+        [Test]
+        public void FecharPedeConfirmacaoENaoMantemAberto()
+        {
+            Abrir("1.0.0.0");
+
+            Janelas janelas = Janelas.Durante(form.Close, janela => DialogResult.No);
+
+            CollectionAssert.AreEqual(new[] { "Fechar assinador digital: Você tem certeza que deseja fechar o assinador digital?" }, janelas.Mensagens);
+            Assert.IsFalse(form.IsDisposed);
+            Assert.IsTrue(form.Visible);
+        }
+
+        [Test]
+        public void SobreMostraAVersaoDoPrograma()
+        {
+            Abrir("1.0.0.0");
+
+            Janelas janelas = Janelas.Durante(() => Janelas.Chamar(form, "tsmiAjudaSobre_Click", null, EventArgs.Empty));
+
+            var sobre = janelas.Abertas.OfType<SobreForm>().Single();
+            StringAssert.Contains("Versão " + typeof(PrincipalForm).Assembly.GetName().Version, string.Join("\n", sobre.Controls.Cast<Control>().Select(c => c.Text)));
+        }
+
         [Test]
         public void ListaAsNoticiasDoBlog()
         {

@@ -1,5 +1,8 @@
+using AssinadorDigital.Exceptions;
 using AssinadorDigital.Util;
 using NUnit.Framework;
+using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.NetworkInformation;
@@ -19,6 +22,20 @@ namespace AssinadorDigital.Tests
                 .Select(extensao => (int)Janelas.Chamar(form, "getIconeExtensao", extensao));
 
             CollectionAssert.AreEqual(new[] { 14, 13, 15, 15, 16, 17, 18, 19, 13, 13 }, icones);
+        }
+
+        [Test]
+        public void ErroFicaNoLogComAHora()
+        {
+            string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "erro.log");
+            File.Delete(log);
+
+            new BaseException("Falha ao ler o XML de atualização");
+
+            string[] linha = File.ReadAllLines(log)[0].Split(new[] { ' ' }, 3);
+            DateTime hora = DateTime.ParseExact(linha[0] + " " + linha[1], "MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+            Assert.Less(Math.Abs((DateTime.Now - hora).TotalMinutes), 1);
+            Assert.AreEqual("Falha ao ler o XML de atualização", linha[2]);
         }
 
         [Test]
