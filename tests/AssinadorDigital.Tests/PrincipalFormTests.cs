@@ -91,7 +91,7 @@ namespace AssinadorDigital.Tests
         }
 
         [Test]
-        public void FecharPedeConfirmacaoENaoMantemAberto()
+        public void FecharPedeConfirmacaoERespondendoNaoFicaAberto()
         {
             Abrir("1.0.0.0");
 
