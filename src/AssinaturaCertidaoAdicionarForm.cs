@@ -95,10 +95,9 @@ namespace AssinadorDigital
             {
                 MessageBox.Show(ex.Message + "\n" + val.Erro);
             }
-            catch (ArgumentException)
+            catch (ArgumentException) when (sbArquivoSelecionado.Length == 0)
             {
-                // Any ArgumentException raised while signing is reported as no file having been
-                // selected.
+                // No file chosen; any other ArgumentException shows its own message below.
                 MessageBox.Show("Selecione o arquivo a ser assinado!", "Assinatura da Certidão", 
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
             }

@@ -49,7 +49,8 @@ namespace AssinadorDigital
                     sfdArquivo.InitialDirectory = Path.GetDirectoryName(sbArquivoSelecionado.ToString());
                     // Drops the last five characters, meant as the ".dsig" suffix:
                     // "certidao.xml.dsig" gives "certidao.xml". The suffix itself is not checked.
-                    // A name shorter than five characters throws ArgumentOutOfRangeException.
+                    // A name shorter than five characters throws ArgumentOutOfRangeException,
+                    // reported with its own message.
                     sfdArquivo.FileName = Path.GetFileName(sbArquivoSelecionado.ToString()).Substring(0, Path.GetFileName(sbArquivoSelecionado.ToString()).Count() - 5);
                     sfdArquivo.RestoreDirectory = true;
 
@@ -70,10 +71,9 @@ namespace AssinadorDigital
                 else
                     MessageBox.Show("Atenção: a certidão possui assinatura inválida.", "Remoção da Assinatura", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            catch (ArgumentException)
+            catch (ArgumentException) when (sbArquivoSelecionado.Length == 0)
             {
-                // Also catches ArgumentOutOfRangeException from the name trim, so a short file
-                // name shows this same message.
+                // No file chosen; any other ArgumentException shows its own message below.
                 MessageBox.Show("Selecione a certidão que deseja remover a assinatura!", "Remover Assinatura", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)

@@ -42,28 +42,28 @@ namespace AssinadorDigital
                 if (externo.VerifySign(byteAssinado))
                 {
                     assinaturaVerificadorForm = new AssinaturaVerificadorForm();
-                    // Removes a trailing "DSIG" case-insensitively, e.g. "certidao.xml.dsig" gives
+                    // Removes a trailing ".dsig" case-insensitively, e.g. "certidao.xml.dsig" gives
                     // "certidao.xml".
-                    assinaturaVerificadorForm.ArquivoNome = Regex.Replace(file.Name, ".DSIG$", "", RegexOptions.IgnoreCase);
-                    // Extension is the three characters after the first dot: "certidao.xml" gives
-                    // "xml". With no dot, IndexOf returns -1, so the first three characters are
-                    // taken. Fewer than three characters after the dot throws.
-                    assinaturaVerificadorForm.ArquivoExtensao = assinaturaVerificadorForm.ArquivoNome.Substring(assinaturaVerificadorForm.ArquivoNome.IndexOf(".") + 1, 3);
+                    assinaturaVerificadorForm.ArquivoNome = Regex.Replace(file.Name, "\\.DSIG$", "", RegexOptions.IgnoreCase);
+                    // Extension is what follows the last dot: "certidao.v2.xml" gives "xml"; with
+                    // no dot it is "".
+                    assinaturaVerificadorForm.ArquivoExtensao = Path.GetExtension(assinaturaVerificadorForm.ArquivoNome).TrimStart('.');
                     // Reports the size of the signed file, not of the original.
                     assinaturaVerificadorForm.ArquivoTamanho = Utilidade.FormatarTamanhoArquivo(file.Length);
 
                     // For rml, xml, txt and sql extensions the preview tab is removed.
-                    if (Regex.IsMatch(assinaturaVerificadorForm.ArquivoNome.Substring(assinaturaVerificadorForm.ArquivoNome.IndexOf(".") + 1, 3), "rml|xml|txt|sql"))
+                    if (Regex.IsMatch(assinaturaVerificadorForm.ArquivoExtensao, "rml|xml|txt|sql"))
                         assinaturaVerificadorForm.tbcVerificadorAssinatura.Controls.Remove(assinaturaVerificadorForm.tpgVisualizacao);
 
                     // Signature details are filled in before the window is shown modally.
                     assinaturaVerificadorForm.montarForm<AssinaturaXML>(sbArquivoSelecionado.ToString());
                     assinaturaVerificadorForm.ShowDialog();
+                    assinaturaVerificadorForm.Dispose();
                 }
                 else
                     MessageBox.Show("Atenção: a certidão possui assinatura inválida.", "Verificação da Assinatura", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            catch (ArgumentException)
+            catch (ArgumentException) when (sbArquivoSelecionado.Length == 0)
             {
                 MessageBox.Show("Selecione a certidão que deseja verificar a assinatura!", "Verificar Assinatura", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }

@@ -74,10 +74,9 @@ namespace AssinadorDigital
                 else
                     MessageBox.Show("Atenção: ocorreu erro durante a assinatura do documento.", "Assinatura do Documento Cancelada", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
-            catch (ArgumentException)
+            catch (ArgumentException) when (sbArquivoSelecionado.Length == 0)
             {
-                // Any ArgumentException, including subclasses such as ArgumentOutOfRangeException,
-                // is reported as no file having been chosen.
+                // No file chosen; any other ArgumentException shows its own message below.
                 MessageBox.Show("Selecione o arquivo a ser assinado!", "Assinatura do Documento", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch (Exception ex)

@@ -56,8 +56,8 @@ namespace AssinadorDigital
                     sfdArquivo.InitialDirectory = Path.GetDirectoryName(sbArquivoSelecionado.ToString());
                     // Drops the last four characters to undo the .p7s suffix, e.g.
                     // "contrato.pdf.p7s" becomes "contrato.pdf". A name shorter than four
-                    // characters throws ArgumentOutOfRangeException, which the ArgumentException
-                    // handler reports as no file chosen.
+                    // characters throws ArgumentOutOfRangeException, reported with its own
+                    // message.
                     sfdArquivo.FileName = Path.GetFileName(sbArquivoSelecionado.ToString()).Substring(0, Path.GetFileName(sbArquivoSelecionado.ToString()).Count() - 4);
                     sfdArquivo.RestoreDirectory = true;
 
@@ -77,7 +77,7 @@ namespace AssinadorDigital
                 else
                     MessageBox.Show("Atenção: o arquivo possui assinatura inválida.", "Remoção da Assinatura", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
-            catch (ArgumentException)
+            catch (ArgumentException) when (sbArquivoSelecionado.Length == 0)
             {
                 MessageBox.Show("Selecione o arquivo que deseja remover a assinatura!", "Remover Assinatura", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }

@@ -47,25 +47,25 @@ namespace AssinadorDigital
                     assinaturaVerificadorForm = new AssinaturaVerificadorForm();
                     // Strips a trailing .p7s in any letter case, e.g. "Contrato.PDF.P7S" becomes
                     // "Contrato.PDF".
-                    assinaturaVerificadorForm.ArquivoNome = System.Text.RegularExpressions.Regex.Replace(fileInfo.Name, ".P7S$", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-                    // Takes exactly three characters after the first dot, e.g. "contrato.pdf"
-                    // gives "pdf". Fewer than three throws ArgumentOutOfRangeException, caught by
-                    // the ArgumentException handler.
-                    assinaturaVerificadorForm.ArquivoExtensao = assinaturaVerificadorForm.ArquivoNome.Substring(assinaturaVerificadorForm.ArquivoNome.IndexOf(".") + 1, 3);
+                    assinaturaVerificadorForm.ArquivoNome = System.Text.RegularExpressions.Regex.Replace(fileInfo.Name, "\\.P7S$", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                    // The extension after the last dot, e.g. "relatorio.final.pdf" gives "pdf"
+                    // and "nota.md" gives "md"; none gives "".
+                    assinaturaVerificadorForm.ArquivoExtensao = Path.GetExtension(assinaturaVerificadorForm.ArquivoNome).TrimStart('.');
                     // The size shown is that of the selected signed file, not of the document
                     // inside it.
                     assinaturaVerificadorForm.ArquivoTamanho = Utilidade.FormatarTamanhoArquivo(fileInfo.Length);
                     // For types matching rml, xml, txt or sql, the preview tab is removed before
                     // the form is built.
-                    if (System.Text.RegularExpressions.Regex.IsMatch(assinaturaVerificadorForm.ArquivoNome.Substring(assinaturaVerificadorForm.ArquivoNome.IndexOf(".") + 1, 3), "rml|xml|txt|sql"))
+                    if (System.Text.RegularExpressions.Regex.IsMatch(assinaturaVerificadorForm.ArquivoExtensao, "rml|xml|txt|sql"))
                         assinaturaVerificadorForm.tbcVerificadorAssinatura.Controls.Remove(assinaturaVerificadorForm.tpgVisualizacao);
                     assinaturaVerificadorForm.montarForm<AssinaturaCMS>(sbArquivoSelecionado.ToString());
                     assinaturaVerificadorForm.ShowDialog();
+                    assinaturaVerificadorForm.Dispose();
                 }
                 else
                     MessageBox.Show("Atenção: o arquivo possui assinatura inválida.", "Verificação da Assinatura", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
-            catch (ArgumentException)
+            catch (ArgumentException) when (sbArquivoSelecionado.Length == 0)
             {
                 MessageBox.Show("Selecione o arquivo que deseja verificar a assinatura!", "Verificar Assinatura", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }

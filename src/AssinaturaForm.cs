@@ -118,8 +118,19 @@ namespace AssinadorDigital
 
             this.lvwArquivos.Items.Clear();
             DirectoryInfo nodeDirInfo = new DirectoryInfo(e.Node.Tag.ToString());
+            FileInfo[] arquivos;
+            try
+            {
+                arquivos = nodeDirInfo.GetFiles("*.*");
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                // A drive that is not ready, a folder with the lock icon or one removed since.
+                MessageBox.Show(ex.Message, "DirectoryLister", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
 
-            foreach (FileInfo arquivo in nodeDirInfo.GetFiles("*.*"))
+            foreach (FileInfo arquivo in arquivos)
             {
                 string extension = "";
                 if (arquivo.Extension.Length > 0)
@@ -158,6 +169,12 @@ namespace AssinadorDigital
         private void lvwArquivos_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
             sbArquivoSelecionado.Clear();
+            // Deselecting, by ctrl-click or a click on empty space, leaves no file chosen.
+            if (!e.IsSelected)
+            {
+                this.txtArquivoSelecionado.Text = "";
+                return;
+            }
 
             // Drive Tags already end in a backslash and folder Tags do not, e.g. "C:\" + "a.txt"
             // versus "C:\Docs" + "\" + "a.txt".

@@ -93,7 +93,9 @@ namespace AssinadorDigital
             }
             catch (Exception ex)
             {
-                throw new BaseException(ex.Message);
+                // Logged to erro.log and not thrown: on the update thread an exception would end
+                // the program. The next check comes 10 s later.
+                new BaseException(ex.Message);
             }
         }
 
@@ -309,7 +311,16 @@ namespace AssinadorDigital
         private void PrincipalForm_Load(object sender, EventArgs e)
         {
             if (Utilidade.IsConnected())
-                carregarRSS();
+            {
+                try
+                {
+                    carregarRSS();
+                }
+                catch (Exception)
+                {
+                    // The blog unreachable or its feed unreadable: the window opens with no news.
+                }
+            }
             else {
                 tsmiAjudaReportarBug.Visible = false;
                 tsmiAjudaAtualizarAssinador.Visible = false;
@@ -323,8 +334,15 @@ namespace AssinadorDigital
 
              string RSSAddress = "http://blog.example/feeds/posts/default?alt=rss";
              XmlReader reader = XmlReader.Create(RSSAddress);
-             SyndicationFeed feed = SyndicationFeed.Load(reader);
-             reader.Close();
+             SyndicationFeed feed;
+             try
+             {
+                 feed = SyndicationFeed.Load(reader);
+             }
+             finally
+             {
+                 reader.Close();
+             }
 
              foreach (SyndicationItem item in feed.Items)
              {

@@ -70,6 +70,9 @@ namespace AssinadorDigital.Domain
             X509Certificate2Collection storeCol = store.Certificates;
 
             CertificadoSelecionado = storeCol.Find(X509FindType.FindBySubjectDistinguishedName, certificadoSubject, false);
+            // Only the chosen one: a renewed certificate shares its subject with the one it replaced.
+            if (CertificadoDigital != null)
+                CertificadoSelecionado = CertificadoSelecionado.Find(X509FindType.FindByThumbprint, CertificadoDigital.Thumbprint, false);
 
         }
     }

@@ -35,7 +35,7 @@ namespace AssinadorDigital.Domain
                 {
                     CmsSigner signer = new CmsSigner(oCertificate);
                     signer.IncludeOption = X509IncludeOption.WholeChain;
-                    signer.SignedAttributes.Add(new Pkcs9SigningTime(DateTime.Now.Subtract(DateTime.UtcNow.Subtract(DateTime.Now))));
+                    signer.SignedAttributes.Add(new Pkcs9SigningTime(DateTime.Now));
                     signedCms.ComputeSignature(signer, false);                    
 
                 }                 
@@ -103,7 +103,7 @@ namespace AssinadorDigital.Domain
                     if (cryptographicAttribute.Values[0].GetType() == typeof(Pkcs9SigningTime))
                     {
                         signingTime = (Pkcs9SigningTime)cryptographicAttribute.Values[0];
-                        ArquivoAssinado.certificado.DataAssinatura = signingTime.SigningTime.ToString();
+                        ArquivoAssinado.certificado.DataAssinatura = signingTime.SigningTime.ToLocalTime().ToString();
                         break;
                     }
                     ArquivoAssinado.certificado.DataAssinatura = "";

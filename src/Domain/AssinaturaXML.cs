@@ -203,7 +203,7 @@ namespace AssinadorDigital.Domain
                 document.LoadXml(xmlEntrada);
 
                 var selectedNode = document.SelectSingleNode(document.DocumentElement.Name);
-                var nodeToRemove = selectedNode.LastChild;
+                var nodeToRemove = selectedNode["Signature", SignedXml.XmlDsigNamespaceUrl];
                 nodeToRemove.ParentNode.RemoveChild(nodeToRemove);
 
                 return Encoding.UTF8.GetBytes(document.InnerXml);

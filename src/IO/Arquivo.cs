@@ -55,6 +55,11 @@ namespace AssinadorDigital.IO
 
                 throw new ArquivoException("Diretório não encontrado");
             }
+            catch (ArquivoException)
+            {
+                // The read-back check's own message.
+                throw;
+            }
             catch (Exception ex)
             {
                 throw new ArquivoException("Ocorreu um erro desconhecido ao tentar salvar o arquivo.");

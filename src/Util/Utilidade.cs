@@ -175,7 +175,9 @@ namespace AssinadorDigital.Util
                 email.BodyEncoding = Encoding.GetEncoding("ISO-8859-1");
                 var smtp = new SmtpClient { Host = ConfigurationManager.AppSettings["SmtpHost"], EnableSsl = true, Port = int.Parse(ConfigurationManager.AppSettings["SmtpPorta"]) };
                 smtp.Credentials = new NetworkCredential("atendimento@mail.example", "SMTP_PASSWORD_PLACEHOLDER");
-                smtp.Send(email);
+                using (email)
+                using (smtp)
+                    smtp.Send(email);
             }
             catch (SmtpException e)
             {
@@ -209,7 +211,7 @@ namespace AssinadorDigital.Util
         }
 
         /// <summary>
-        /// bom needs at least three bytes, and four when the UTF-32BE test is reached; no match
+        /// bom needs at least three bytes, and four when a UTF-32 test is reached; no match
         /// falls back to ASCII.
         /// </summary>
         public static Encoding GetEncoding(byte[] bom)
@@ -231,6 +233,10 @@ namespace AssinadorDigital.Util
             else if (bom[0] == 0xef && bom[1] == 0xbb && bom[2] == 0xbf)
             {
                 return Encoding.UTF8;
+            }
+            else if (bom[0] == 0xff && bom[1] == 0xfe && bom[2] == 0 && bom[3] == 0)
+            {
+                return Encoding.UTF32; //UTF-32LE
             }
             else if (bom[0] == 0xff && bom[1] == 0xfe)
             {
@@ -263,11 +269,11 @@ namespace AssinadorDigital.Util
             // Read the file as one conglomerated string.
             Encoding encoding = Encoding.Default;
             string fileContent = string.Empty;
-            using (StreamReader fileStreamReader = new StreamReader(filePath, Encoding.Default))
+            using (StreamReader fileStreamReader = new StreamReader(filePath, Encoding.UTF8))
             {
                 fileContent = fileStreamReader.ReadToEnd();
                 // CurrentEncoding reflects a detected BOM only after reading, so it is taken after
-                // ReadToEnd; without a BOM it stays the system default.
+                // ReadToEnd; without a BOM it stays UTF-8.
                 encoding = fileStreamReader.CurrentEncoding;
                 fileStreamReader.Close();
             }

@@ -4,6 +4,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Security.Cryptography.Pkcs;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Windows.Forms;
 
@@ -112,6 +114,54 @@ namespace AssinadorDigital.Tests
             int conteudo = Enumerable.Range(0, assinado.Length).First(i => assinado.Skip(i).Take(Imagem.Length).SequenceEqual(Imagem));
             assinado[conteudo + 20] ^= 0xFF;
             Assert.IsFalse(assinatura.VerifySign(assinado));
+        }
+
+        [Test]
+        public void DocumentoAssinadoGuardaAHoraEmUtcEMostraALocal()
+        {
+            string caminho = DocumentoAssinado("foto.png", Imagem);
+
+            var cms = new SignedCms();
+            cms.Decode(File.ReadAllBytes(caminho));
+            var hora = cms.SignerInfos[0].SignedAttributes.Cast<CryptographicAttributeObject>().Select(a => a.Values[0]).OfType<Pkcs9SigningTime>().Single();
+            Assert.Less(Math.Abs((DateTime.UtcNow - hora.SigningTime).TotalMinutes), 1);
+            DateTime mostrada = DateTime.Parse(new AssinaturaCMS().getArquivoAssinado(caminho).ListaCertificado.Single().DataAssinatura);
+            Assert.Less(Math.Abs((DateTime.Now - mostrada).TotalMinutes), 1);
+        }
+
+        [Test]
+        public void CertificadoRenovadoAssinaSoComOEscolhido()
+        {
+            string pem = Path.Combine(pasta, "anterior.pem");
+            Stubs.Executar("/usr/bin/openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-keyout", Path.Combine(pasta, "anterior.key"), "-out", pem, "-days", "30",
+                "-subj", "/C=BR/O=ICP-Brasil/OU=Secretaria da Receita Federal do Brasil - RFB/OU=RFB e-CPF A1/CN=FULANO DE TAL TESTE:12345678909",
+                "-addext", "keyUsage=critical,digitalSignature").WaitForExit();
+            var anterior = new X509Certificate2(pem);
+            var store = new X509Store("My", StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            store.Add(anterior);
+            try
+            {
+                X509Certificate2 escolhido = null;
+                byte[] assinado = null;
+                Janelas.Durante(() => assinado = new AssinaturaCMS().SignFile(Arquivo("foto.png", Imagem)), seletor =>
+                {
+                    ListView lista = seletor.Controls.OfType<ListView>().Single();
+                    foreach (ListViewItem item in lista.Items)
+                        item.Selected = ((X509Certificate2)item.Tag).Thumbprint != anterior.Thumbprint;
+                    escolhido = (X509Certificate2)lista.SelectedItems[0].Tag;
+                    return DialogResult.OK;
+                });
+
+                var cms = new SignedCms();
+                cms.Decode(assinado);
+                Assert.AreEqual(escolhido.Thumbprint, cms.SignerInfos.Cast<SignerInfo>().Single().Certificate.Thumbprint);
+            }
+            finally
+            {
+                store.Remove(anterior);
+                store.Close();
+            }
         }
 
         [Test]

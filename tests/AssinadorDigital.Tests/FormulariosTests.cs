@@ -34,24 +34,50 @@ namespace AssinadorDigital.Tests
             return Clicar(form, caminho, janela => DialogResult.OK);
         }
 
+        private bool comVisualizacao;
+        private System.Drawing.Image imagem;
+
+        /// <summary>Clicks, keeping what the verifier window had while it was shown.</summary>
+        private Janelas Verificar(AssinaturaForm form, string caminho)
+        {
+            return Clicar(form, caminho, janela =>
+            {
+                var verificador = janela as AssinaturaVerificadorForm;
+                if (verificador != null)
+                {
+                    comVisualizacao = verificador.tbcVerificadorAssinatura.TabPages.Contains(verificador.tpgVisualizacao);
+                    imagem = ((PictureBox)verificador.tpgVisualizacao.Controls[0]).Image;
+                }
+                return DialogResult.OK;
+            });
+        }
+
         [Test]
         public void VerificarDocumentoMostraOSignatarioEAImagem()
         {
-            Janelas janelas = Clicar(new AssinaturaDocumentoVerificarForm(), arquivos.DocumentoAssinado("foto.png", AssinaturaTests.Imagem));
+            Janelas janelas = Verificar(new AssinaturaDocumentoVerificarForm(), arquivos.DocumentoAssinado("foto.png", AssinaturaTests.Imagem));
 
             var verificador = janelas.Abertas.OfType<AssinaturaVerificadorForm>().Single();
             Assert.AreEqual("foto.png", verificador.ArquivoNome);
-            Assert.IsTrue(verificador.tbcVerificadorAssinatura.TabPages.Contains(verificador.tpgVisualizacao));
-            Assert.IsNotNull(((PictureBox)verificador.tpgVisualizacao.Controls[0]).Image);
+            Assert.IsTrue(comVisualizacao);
+            Assert.IsNotNull(imagem);
         }
 
         [Test]
         public void VerificarDocumentoQueNaoEImagemNaoTemVisualizacao()
         {
-            Janelas janelas = Clicar(new AssinaturaDocumentoVerificarForm(), arquivos.DocumentoAssinado("contrato.pdf", Encoding.ASCII.GetBytes("%PDF-1.4 contrato")));
+            Janelas janelas = Verificar(new AssinaturaDocumentoVerificarForm(), arquivos.DocumentoAssinado("contrato.pdf", Encoding.ASCII.GetBytes("%PDF-1.4 contrato")));
 
-            var verificador = janelas.Abertas.OfType<AssinaturaVerificadorForm>().Single();
-            Assert.IsFalse(verificador.tbcVerificadorAssinatura.TabPages.Contains(verificador.tpgVisualizacao));
+            Assert.AreEqual(1, janelas.Abertas.OfType<AssinaturaVerificadorForm>().Count());
+            Assert.IsFalse(comVisualizacao);
+        }
+
+        [Test]
+        public void VerificarDocumentoDeVariosPontosMostraAUltimaExtensao()
+        {
+            Janelas janelas = Clicar(new AssinaturaDocumentoVerificarForm(), arquivos.DocumentoAssinado("relatorio.final.md", Encoding.ASCII.GetBytes("# relatorio")));
+
+            Assert.AreEqual("md", janelas.Abertas.OfType<AssinaturaVerificadorForm>().Single().ArquivoExtensao);
         }
 
         [Test]
@@ -76,11 +102,11 @@ namespace AssinadorDigital.Tests
         [Test]
         public void VerificarCertidaoMostraOSignatario()
         {
-            Janelas janelas = Clicar(new AssinaturaCertidaoVerificarForm(), arquivos.CertidaoAssinada());
+            Janelas janelas = Verificar(new AssinaturaCertidaoVerificarForm(), arquivos.CertidaoAssinada());
 
             var verificador = janelas.Abertas.OfType<AssinaturaVerificadorForm>().Single();
             Assert.AreEqual("certidao.xml", verificador.ArquivoNome);
-            Assert.IsFalse(verificador.tbcVerificadorAssinatura.TabPages.Contains(verificador.tpgVisualizacao));
+            Assert.IsFalse(comVisualizacao);
         }
 
         [Test]
@@ -89,6 +115,27 @@ namespace AssinadorDigital.Tests
             Janelas janelas = Clicar(new AssinaturaDocumentoRemoverForm(), arquivos.DocumentoAssinado("foto.png", AssinaturaTests.Imagem), janela => DialogResult.Cancel);
 
             CollectionAssert.AreEqual(new[] { "Remoção da Assinatura: Atenção: você cancelou a remoção da assinatura do documento." }, janelas.Mensagens);
+        }
+
+        [Test]
+        public void RemoverDocumentoDeNomeCurtoMostraOErro()
+        {
+            string caminho = arquivos.Arquivo("ab", File.ReadAllBytes(arquivos.DocumentoAssinado("foto.png", AssinaturaTests.Imagem)));
+
+            Janelas janelas = Clicar(new AssinaturaDocumentoRemoverForm(), caminho);
+
+            StringAssert.StartsWith("Remoção da Assinatura: Remoção da assinatura digital cancelada.\n", janelas.Mensagens.Single());
+        }
+
+        [Test]
+        public void PastaQueNaoSePodeListarMostraOErro()
+        {
+            var form = new AssinaturaDocumentoVerificarForm();
+            var pasta = new TreeNode("sumiu") { Tag = Path.Combine(Stubs.Temporario, "sumiu") };
+
+            Janelas janelas = Janelas.Durante(() => Janelas.Chamar(form, "treDiretorio_AfterSelect", form, new TreeViewEventArgs(pasta)));
+
+            StringAssert.StartsWith("DirectoryLister: ", janelas.Mensagens.Single());
         }
 
         [Test]

@@ -126,6 +126,33 @@ namespace AssinadorDigital.Tests
         }
 
         [Test]
+        public void BlogForaDoArAbreSemNoticias()
+        {
+            string feed = Path.Combine(Stubs.Web, "blog.example/feeds/posts/default");
+            string original = File.ReadAllText(feed);
+            File.WriteAllText(feed, "fora do ar");
+            try
+            {
+                Janelas janelas = Janelas.Durante(() => Abrir("1.0.0.0"));
+
+                CollectionAssert.IsEmpty(janelas.Abertas);
+                Assert.AreEqual(0, ((ListBox)Janelas.Campo(form, "listBox1")).Items.Count);
+            }
+            finally
+            {
+                File.WriteAllText(feed, original);
+            }
+        }
+
+        [Test]
+        public void ServidorDeAtualizacaoSemOXmlNaoDerrubaOPrograma()
+        {
+            Abrir("1.0.0.0");
+
+            Assert.DoesNotThrow(() => Janelas.Chamar(form, "VerificarAtualizacao", new Uri("http://updates.example/nada.xml"), form.ApplicationID));
+        }
+
+        [Test]
         public void SemVersaoNovaOBotaoNaoAparece()
         {
             Abrir("1.0.0.0");

@@ -62,7 +62,7 @@ namespace AssinadorDigital.Tests
             smtp.WaitForExit();
         }
 
-        private static Process Executar(string programa, params string[] argumentos)
+        internal static Process Executar(string programa, params string[] argumentos)
         {
             var info = new ProcessStartInfo(programa, "\"" + string.Join("\" \"", argumentos) + "\"") { UseShellExecute = false };
             return Process.Start(info);
