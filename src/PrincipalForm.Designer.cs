@@ -54,18 +54,18 @@ namespace AssinadorDigital
             this.tsmiAjudaAjuda = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiAjudaReportarBug = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiAjudaAtualizarAssinador = new System.Windows.Forms.ToolStripMenuItem();
-            this.teToolStripMenuItem = new System.Windows.Forms.ToolStripSeparator();
+            this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.tsmiAjudaSobre = new System.Windows.Forms.ToolStripMenuItem();
             this.staPrincipal = new System.Windows.Forms.StatusStrip();
             this.tsslVersao = new System.Windows.Forms.ToolStripStatusLabel();
             this.tsslVersaoValor = new System.Windows.Forms.ToolStripStatusLabel();
             this.tsslDataHora = new System.Windows.Forms.ToolStripStatusLabel();
             this.btnAtualizarVersao = new System.Windows.Forms.Button();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.listBox1 = new System.Windows.Forms.ListBox();
+            this.grpNoticias = new System.Windows.Forms.GroupBox();
+            this.lstNoticias = new System.Windows.Forms.ListBox();
             this.msiPrincipal.SuspendLayout();
             this.staPrincipal.SuspendLayout();
-            this.groupBox1.SuspendLayout();
+            this.grpNoticias.SuspendLayout();
             this.SuspendLayout();
             // 
             // msiPrincipal
@@ -228,7 +228,7 @@ namespace AssinadorDigital
             this.tsmiAjudaAjuda,
             this.tsmiAjudaReportarBug,
             this.tsmiAjudaAtualizarAssinador,
-            this.teToolStripMenuItem,
+            this.toolStripSeparator3,
             this.tsmiAjudaSobre});
             this.tsmAjuda.Name = "tsmAjuda";
             resources.ApplyResources(this.tsmAjuda, "tsmAjuda");
@@ -253,10 +253,10 @@ namespace AssinadorDigital
             resources.ApplyResources(this.tsmiAjudaAtualizarAssinador, "tsmiAjudaAtualizarAssinador");
             this.tsmiAjudaAtualizarAssinador.Click += new System.EventHandler(this.tsmiAjudaAtualizarAssinador_Click);
             // 
-            // teToolStripMenuItem
+            // toolStripSeparator3
             // 
-            this.teToolStripMenuItem.Name = "teToolStripMenuItem";
-            resources.ApplyResources(this.teToolStripMenuItem, "teToolStripMenuItem");
+            this.toolStripSeparator3.Name = "toolStripSeparator3";
+            resources.ApplyResources(this.toolStripSeparator3, "toolStripSeparator3");
             // 
             // tsmiAjudaSobre
             // 
@@ -301,19 +301,19 @@ namespace AssinadorDigital
             this.btnAtualizarVersao.UseVisualStyleBackColor = false;
             this.btnAtualizarVersao.Click += new System.EventHandler(this.tsmiAjudaAtualizarAssinador_Click);
             // 
-            // groupBox1
+            // grpNoticias
             // 
-            this.groupBox1.Controls.Add(this.listBox1);
-            resources.ApplyResources(this.groupBox1, "groupBox1");
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.TabStop = false;
+            this.grpNoticias.Controls.Add(this.lstNoticias);
+            resources.ApplyResources(this.grpNoticias, "grpNoticias");
+            this.grpNoticias.Name = "grpNoticias";
+            this.grpNoticias.TabStop = false;
             // 
-            // listBox1
+            // lstNoticias
             // 
-            this.listBox1.BackColor = System.Drawing.Color.White;
-            this.listBox1.FormattingEnabled = true;
-            resources.ApplyResources(this.listBox1, "listBox1");
-            this.listBox1.Name = "listBox1";
+            this.lstNoticias.BackColor = System.Drawing.Color.White;
+            this.lstNoticias.FormattingEnabled = true;
+            resources.ApplyResources(this.lstNoticias, "lstNoticias");
+            this.lstNoticias.Name = "lstNoticias";
             // 
             // PrincipalForm
             // 
@@ -321,7 +321,7 @@ namespace AssinadorDigital
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.BackgroundImage = global::AssinadorDigital.Properties.Resources.bg_main;
-            this.Controls.Add(this.groupBox1);
+            this.Controls.Add(this.grpNoticias);
             this.Controls.Add(this.btnAtualizarVersao);
             this.Controls.Add(this.staPrincipal);
             this.Controls.Add(this.msiPrincipal);
@@ -335,7 +335,7 @@ namespace AssinadorDigital
             this.msiPrincipal.PerformLayout();
             this.staPrincipal.ResumeLayout(false);
             this.staPrincipal.PerformLayout();
-            this.groupBox1.ResumeLayout(false);
+            this.grpNoticias.ResumeLayout(false);
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -348,7 +348,7 @@ namespace AssinadorDigital
         private System.Windows.Forms.ToolStripMenuItem tsmAssinatura;
         private System.Windows.Forms.ToolStripMenuItem tsmAjuda;
         private System.Windows.Forms.ToolStripMenuItem tsmiAjudaAtualizarAssinador;
-        private System.Windows.Forms.ToolStripSeparator teToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
         private System.Windows.Forms.ToolStripMenuItem tsmiAjudaSobre;
         private System.Windows.Forms.ToolStripMenuItem tsmiAjudaAjuda;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
@@ -375,7 +375,7 @@ namespace AssinadorDigital
         private System.Windows.Forms.ToolStripStatusLabel tsslDataHora;
         private System.Windows.Forms.ToolStripMenuItem tsmiArquivoMinimizarBandeja;
         private System.Windows.Forms.Button btnAtualizarVersao;
-        private System.Windows.Forms.GroupBox groupBox1;
-        private System.Windows.Forms.ListBox listBox1;
+        private System.Windows.Forms.GroupBox grpNoticias;
+        private System.Windows.Forms.ListBox lstNoticias;
     }
 }

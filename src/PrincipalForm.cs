@@ -27,7 +27,7 @@ namespace AssinadorDigital
         private NotifyIcon notifyIcon;
         private ContextMenuStrip contextMenuStrip;
         private ToolStripItem miMaximizar;
-        private bool af;
+        private bool _pararTodasThreads;
         #endregion
 
         public PrincipalForm()
@@ -101,8 +101,8 @@ namespace AssinadorDigital
 
         private bool PararTodasThreads
         {
-            get { return af; }
-            set { af = value; }
+            get { return _pararTodasThreads; }
+            set { _pararTodasThreads = value; }
         }
 
         private void RequisitarPararThreads()
@@ -349,7 +349,7 @@ namespace AssinadorDigital
                  ListLabelItens.Add(item.Title.Text + " - Postado em: " + item.LastUpdatedTime.Date.ToString("dd/MM/yyyy"));
              }
 
-             listBox1.DataSource = ListLabelItens;
+             lstNoticias.DataSource = ListLabelItens;
          }
     }
 }

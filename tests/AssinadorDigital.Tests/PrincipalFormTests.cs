@@ -118,7 +118,7 @@ namespace AssinadorDigital.Tests
         {
             Abrir("1.0.0.0");
 
-            var noticias = (ListBox)Janelas.Campo(form, "listBox1");
+            var noticias = (ListBox)Janelas.Campo(form, "lstNoticias");
             CollectionAssert.AreEqual(new[] {
                 "Nova versão do assinador digital - Postado em: 30/11/2026",
                 "Como assinar uma certidão em XML DSIG - Postado em: 15/10/2026",
@@ -136,7 +136,7 @@ namespace AssinadorDigital.Tests
                 Janelas janelas = Janelas.Durante(() => Abrir("1.0.0.0"));
 
                 CollectionAssert.IsEmpty(janelas.Abertas);
-                Assert.AreEqual(0, ((ListBox)Janelas.Campo(form, "listBox1")).Items.Count);
+                Assert.AreEqual(0, ((ListBox)Janelas.Campo(form, "lstNoticias")).Items.Count);
             }
             finally
             {
