@@ -38,12 +38,12 @@ namespace AssinadorDigital
                 // VerifySign receives here.
                 string docAssinado = Utilidade.readFileAsUtf8(sbArquivoSelecionado.ToString());
                 byte[] byteAssinado = Encoding.UTF8.GetBytes(docAssinado);
-                AssinaturaXML externo = new AssinaturaXML();
+                AssinaturaXML assinatura = new AssinaturaXML();
 
-                if (externo.VerifySign(byteAssinado))
+                if (assinatura.VerifySign(byteAssinado))
                 {
                     // Removal reads the file again from its path instead of reusing byteAssinado.
-                    byte[] byteSemAssinatura = externo.RemoveSignFile(sbArquivoSelecionado.ToString());
+                    byte[] byteSemAssinatura = assinatura.RemoveSignFile(sbArquivoSelecionado.ToString());
 
                     sfdArquivo.Title = "Salvar Certidão Sem Assinatura";
                     sfdArquivo.InitialDirectory = Path.GetDirectoryName(sbArquivoSelecionado.ToString());

@@ -37,9 +37,9 @@ namespace AssinadorDigital
                 string docAssinado = Utilidade.readFileAsUtf8(sbArquivoSelecionado.ToString());
                 byte[] byteAssinado = Encoding.UTF8.GetBytes(docAssinado);
                 FileInfo file = new FileInfo(sbArquivoSelecionado.ToString());
-                AssinaturaXML externo = new AssinaturaXML();
+                AssinaturaXML assinatura = new AssinaturaXML();
 
-                if (externo.VerifySign(byteAssinado))
+                if (assinatura.VerifySign(byteAssinado))
                 {
                     assinaturaVerificadorForm = new AssinaturaVerificadorForm();
                     // Removes a trailing ".dsig" case-insensitively, e.g. "certidao.xml.dsig" gives

@@ -223,7 +223,7 @@ namespace AssinadorDigital
             this.Name = "AssinaturaForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Adicionar Assinatura no Arquivo";
-            this.Load += new System.EventHandler(this.AssinaturaCertidaoAdicionarForm_Load);
+            this.Load += new System.EventHandler(this.AssinaturaForm_Load);
             this.grpDiretorios.ResumeLayout(false);
             this.tsAssinaturaAssinarOuDesassinar.ResumeLayout(false);
             this.tsAssinaturaAssinarOuDesassinar.PerformLayout();

@@ -22,7 +22,7 @@ namespace AssinadorDigital
             InitializeComponent();
         }
 
-        private void AssinaturaCertidaoAdicionarForm_Load(object sender, EventArgs e)
+        private void AssinaturaForm_Load(object sender, EventArgs e)
         {
 
             var drivers = Environment.GetLogicalDrives();
