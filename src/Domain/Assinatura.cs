@@ -35,7 +35,6 @@ namespace AssinadorDigital.Domain
 
         protected void SelecionarCertificado()
         {
-            X509Certificate2 _oCertificate = new X509Certificate2();
             X509Store store = new X509Store("MY", StoreLocation.CurrentUser);
             store.Open(OpenFlags.OpenExistingOnly);
             X509Certificate2Collection storeCol = store.Certificates;
@@ -46,9 +45,7 @@ namespace AssinadorDigital.Domain
                                                                 X509SelectionFlag.SingleSelection);
 
             if (sel.Count == 0) { throw new AssinaturaException("Nenhum certificado digital foi selecionado ou o certificado selecionado está com problemas."); }
-            _oCertificate = sel[0];
-
-            CertificadoDigital = _oCertificate;
+            CertificadoDigital = sel[0];
         }
 
         protected X509Certificate2Collection CertificadoSelecionado
@@ -62,9 +59,8 @@ namespace AssinadorDigital.Domain
             string certificadoSubject = string.Empty;
 
             if (CertificadoDigital != null)
-                certificadoSubject = CertificadoDigital.Subject.ToString();
+                certificadoSubject = CertificadoDigital.Subject;
 
-            X509Certificate2 _oCertificate = new X509Certificate2();
             X509Store store = new X509Store("MY", StoreLocation.CurrentUser);
             store.Open(OpenFlags.OpenExistingOnly);
             X509Certificate2Collection storeCol = store.Certificates;

@@ -83,47 +83,42 @@ namespace AssinadorDigital.Domain
 
             X509Certificate2 x509;
 
-            ArquivoAssinado ArquivoAssinado = new ArquivoAssinado();
+            ArquivoAssinado arquivoAssinado = new ArquivoAssinado();
 
             MemoryStream memoryStream = new MemoryStream(signedCms.ContentInfo.Content);
             using (MD5 md5 = MD5.Create())
             {
-                ArquivoAssinado.Md5ArquivoOriginal = BitConverter.ToString(md5.ComputeHash(memoryStream)).Replace("-", "").ToLower();
+                arquivoAssinado.Md5ArquivoOriginal = BitConverter.ToString(md5.ComputeHash(memoryStream)).Replace("-", "").ToLower();
             }
 
             foreach (SignerInfo signerInfo in signedCms.SignerInfos)
             {
                 x509 = new X509Certificate2(signerInfo.Certificate.RawData);
 
-                ArquivoAssinado.certificado = new Certificado(signerInfo.Certificate.Subject);
-                Pkcs9SigningTime signingTime = new Pkcs9SigningTime();
-
+                arquivoAssinado.certificado = new Certificado(signerInfo.Certificate.Subject);
                 foreach (var cryptographicAttribute in signerInfo.SignedAttributes)
                 {
                     if (cryptographicAttribute.Values[0].GetType() == typeof(Pkcs9SigningTime))
                     {
-                        signingTime = (Pkcs9SigningTime)cryptographicAttribute.Values[0];
-                        ArquivoAssinado.certificado.DataAssinatura = signingTime.SigningTime.ToLocalTime().ToString();
+                        Pkcs9SigningTime signingTime = (Pkcs9SigningTime)cryptographicAttribute.Values[0];
+                        arquivoAssinado.certificado.DataAssinatura = signingTime.SigningTime.ToLocalTime().ToString();
                         break;
                     }
-                    ArquivoAssinado.certificado.DataAssinatura = "";
+                    arquivoAssinado.certificado.DataAssinatura = "";
 
                 }
 
-                ArquivoAssinado.certificado.Email = x509.GetNameInfo(X509NameType.EmailName, false);
-                ArquivoAssinado.certificado.CPF = System.Text.Encoding.UTF8.GetString(x509.RawData)
-                                                   .Substring(System.Text.Encoding.UTF8.GetString(x509.RawData).IndexOf(System.Text.Encoding.UTF8.GetString(Utilidade.PackH("4C010301"))) + 16, 11)
-                                                   .ToString();
+                arquivoAssinado.certificado.Email = x509.GetNameInfo(X509NameType.EmailName, false);
+                arquivoAssinado.certificado.CPF = System.Text.Encoding.UTF8.GetString(x509.RawData)
+                                                   .Substring(System.Text.Encoding.UTF8.GetString(x509.RawData).IndexOf(System.Text.Encoding.UTF8.GetString(Utilidade.PackH("4C010301"))) + 16, 11);
 
-                ArquivoAssinado.certificado.X509 = x509;
+                arquivoAssinado.certificado.X509 = x509;
 
-                ArquivoAssinado.adicionarCertificado(ArquivoAssinado.certificado);
+                arquivoAssinado.adicionarCertificado(arquivoAssinado.certificado);
 
             }
 
-            x509 = null;
-
-            return ArquivoAssinado;
+            return arquivoAssinado;
 
         }
         #endregion

@@ -101,7 +101,6 @@ namespace AssinadorDigital.Domain
             docXML.XmlResolver = null;
             docXML.PreserveWhitespace = false;
             XmlElement xmlSignature = null;
-            string mensagem = string.Empty;
 
             try
             {
@@ -223,7 +222,7 @@ namespace AssinadorDigital.Domain
         {
             string xmlEntrada = Utilidade.readFileAsUtf8(filePath);
 
-            ArquivoAssinado ArquivoAssinado = new ArquivoAssinado();
+            ArquivoAssinado arquivoAssinado = new ArquivoAssinado();
 
             XmlDocument document = new XmlDocument();
             document.XmlResolver = null;
@@ -239,23 +238,20 @@ namespace AssinadorDigital.Domain
             byte[] binariesOfCertificate = Convert.FromBase64String(signedXML.Signature.KeyInfo.GetXml().InnerText);
             x509 = new X509Certificate2(binariesOfCertificate);
 
-            ArquivoAssinado.Md5ArquivoOriginal = "";
+            arquivoAssinado.Md5ArquivoOriginal = "";
 
-            ArquivoAssinado.certificado = new Certificado(x509.Subject);
-            ArquivoAssinado.certificado.DataAssinatura = "";
+            arquivoAssinado.certificado = new Certificado(x509.Subject);
+            arquivoAssinado.certificado.DataAssinatura = "";
 
-            ArquivoAssinado.certificado.Email = x509.GetNameInfo(X509NameType.EmailName, false);
-            ArquivoAssinado.certificado.CPF = System.Text.Encoding.UTF8.GetString(x509.RawData)
-                                              .Substring(System.Text.Encoding.UTF8.GetString(x509.RawData).IndexOf(System.Text.Encoding.UTF8.GetString(Utilidade.PackH("4C010301"))) + 16, 11)
-                                              .ToString();
+            arquivoAssinado.certificado.Email = x509.GetNameInfo(X509NameType.EmailName, false);
+            arquivoAssinado.certificado.CPF = System.Text.Encoding.UTF8.GetString(x509.RawData)
+                                              .Substring(System.Text.Encoding.UTF8.GetString(x509.RawData).IndexOf(System.Text.Encoding.UTF8.GetString(Utilidade.PackH("4C010301"))) + 16, 11);
 
-            ArquivoAssinado.certificado.X509 = x509;
+            arquivoAssinado.certificado.X509 = x509;
 
-            ArquivoAssinado.adicionarCertificado(ArquivoAssinado.certificado);
+            arquivoAssinado.adicionarCertificado(arquivoAssinado.certificado);
 
-            x509 = null;
-
-            return ArquivoAssinado;
+            return arquivoAssinado;
         }
         #endregion
     }

@@ -88,15 +88,14 @@ namespace AssinadorDigital.Domain
         public Certificado(String subject)
         {
             Dictionary<String, String> dict = new Dictionary<string, string>();
-            var certSubject = subject;
-            var splittedCertSubject = certSubject.Split(',');
+            var splittedCertSubject = subject.Split(',');
             int i = 1;
             var key = "";
             foreach (var subj in splittedCertSubject)
             {
                 if (subj.Split('=')[0].Trim().Equals("OU"))
                 {
-                    key = subj.Split('=')[0].Trim() + (i).ToString();
+                    key = subj.Split('=')[0].Trim() + i.ToString();
                     i++;
                 }
                 else

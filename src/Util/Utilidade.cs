@@ -93,7 +93,7 @@ namespace AssinadorDigital.Util
         public static string ConvertFileUriToFilePath(string fileUri)
         {
             Uri fileNameUri = new Uri(fileUri);
-            return fileNameUri.LocalPath.ToString();
+            return fileNameUri.LocalPath;
         }
 
         public static byte[] PackH(string hex)
