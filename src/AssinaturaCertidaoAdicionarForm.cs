@@ -18,7 +18,6 @@ namespace AssinadorDigital
     {
         private ComboBox cboXmlTipoFato;
         private CheckBox chkXsdTipoFato;
-        Arquivo arquivo;
         ArquivoPropriedade arquivoPropriedade;
         
         public AssinaturaCertidaoAdicionarForm()
@@ -70,7 +69,6 @@ namespace AssinadorDigital
 
                     if (sfdArquivo.ShowDialog() == DialogResult.OK)
                     {
-                        arquivo = new Arquivo();
                         arquivoPropriedade = new ArquivoPropriedade(Path.GetFileName(sfdArquivo.FileName), Path.GetDirectoryName(sfdArquivo.FileName));
                 
                         // What gets written is the signed document held by the signer, not

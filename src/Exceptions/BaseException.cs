@@ -12,7 +12,7 @@ namespace AssinadorDigital.Exceptions
         {
             try
             {
-                Log log = new Log(String.Format("{0} {1}\n", Utilidade.GetDateTimeNow(), mensagem));
+                new Log(String.Format("{0} {1}\n", Utilidade.GetDateTimeNow(), mensagem));
             }
             catch (ArquivoException exception)
             {

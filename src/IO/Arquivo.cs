@@ -50,7 +50,7 @@ namespace AssinadorDigital.IO
                     }
                 }
             }
-            catch (DirectoryNotFoundException ex)
+            catch (DirectoryNotFoundException)
             {
 
                 throw new ArquivoException("Diretório não encontrado");
@@ -60,7 +60,7 @@ namespace AssinadorDigital.IO
                 // The read-back check's own message.
                 throw;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 throw new ArquivoException("Ocorreu um erro desconhecido ao tentar salvar o arquivo.");
             }
